@@ -1,0 +1,9 @@
+using DG.Tweening;
+using Garlalor;
+using MiviRex;
+using UnityEngine;
+
+public class LevelEditStage : MonoBehaviour
+{
+    
+}
