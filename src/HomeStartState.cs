@@ -22,13 +22,14 @@ public class HomeStartState : SKState<Home>
 
     private void HandleEnterAction(HomeEnterAction homeState)
     {
-        // An action not listed here opens no view.
+        // TimeLimitLevelSelect, set after every third level, opens the level select too.
         switch (homeState)
         {
             case HomeEnterAction.StartUI:
                 _context.GetView<HomeStartUI>().Activate();
                 break;
             case HomeEnterAction.LevelSelect:
+            case HomeEnterAction.TimeLimitLevelSelect:
                 _context.GetView<LevelSelectUI>().Activate();
                 break;
             case HomeEnterAction.Exam:

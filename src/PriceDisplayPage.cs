@@ -35,6 +35,7 @@ public class PriceDisplayPage : ElementUI<Home>
         _leaveButton.onClick.AddListener(ClosePriceDisplayPage);
         _payFor.onClick.AddListener(PurchaseClicked);
         _returnToBuy.onClick.AddListener(RestoreButtonClick);
+        AppStoreManager.Instance.OnPayPullUpWaitingScreen += ClosePayPullUpWaitingScreen;
     }
 
     private void OnDisable()
@@ -42,6 +43,7 @@ public class PriceDisplayPage : ElementUI<Home>
         _leaveButton.onClick.RemoveListener(ClosePriceDisplayPage);
         _payFor.onClick.RemoveListener(PurchaseClicked);
         _returnToBuy.onClick.RemoveListener(RestoreButtonClick);
+        AppStoreManager.Instance.OnPayPullUpWaitingScreen -= ClosePayPullUpWaitingScreen;
     }
 
     private void ClosePriceDisplayPage()

@@ -1,0 +1,6 @@
+namespace Garlalor
+{
+    public class ElementModel
+    {
+    }
+}

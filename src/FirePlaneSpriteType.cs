@@ -1,0 +1,9 @@
+public enum FirePlaneSpriteType
+{
+    Empty,
+    ColorRed,
+    ColorYellow,
+    ColorBlue,
+    ColorGreen,
+    Length
+}

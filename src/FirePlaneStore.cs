@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class FirePlaneStore : ScriptableSingleton<FirePlaneStore>
+{
+    public List<FirePlaneColorData> Colors = new List<FirePlaneColorData>();
+
+    public RuntimeAnimatorController GetFireController(FirePlaneSpriteType type)
+    {
+        FirePlaneColorData color = GetColor(type);
+        return color == null ? null : color.FireController;
+    }
+
+    public FirePlaneData GetData(FirePlaneSpriteType type, GameDirection direction)
+    {
+        FirePlaneColorData color = GetColor(type);
+        return color == null ? null : color.Planes.Find(plane => plane.Direction == direction);
+    }
+
+    private FirePlaneColorData GetColor(FirePlaneSpriteType type)
+    {
+        return Colors.Find(color => color.Type == type);
+    }
+}

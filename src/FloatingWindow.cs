@@ -1,0 +1,42 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class FloatingWindow : MonoSingleton<FloatingWindow>
+{
+    private const float ShowDuration = 1.5f;
+
+    [SerializeField]
+    private Text _text;
+
+    private float _timeLeft;
+
+    protected override void HandleAwake()
+    {
+        if (_text == null)
+        {
+            _text = new GameObject("Text").AddComponent<Text>();
+            _text.transform.SetParent(transform);
+            _text.gameObject.SetActive(false);
+        }
+    }
+
+    public void Show(string message)
+    {
+        _text.text = message;
+        _text.gameObject.SetActive(true);
+        _timeLeft = ShowDuration;
+    }
+
+    private void Update()
+    {
+        if (_timeLeft <= 0)
+        {
+            return;
+        }
+        _timeLeft -= Time.deltaTime;
+        if (_timeLeft <= 0)
+        {
+            _text.gameObject.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+public enum GameDirection
+{
+    Top,
+    TopRight,
+    BottomRight,
+    Bottom,
+    BottomLeft,
+    TopLeft
+}

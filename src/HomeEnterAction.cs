@@ -1,0 +1,7 @@
+public enum HomeEnterAction
+{
+    StartUI,
+    LevelSelect,
+    Exam,
+    TimeLimitLevelSelect
+}

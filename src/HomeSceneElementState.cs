@@ -1,0 +1,4 @@
+public static class HomeSceneElementState
+{
+    public const HomeState Exit = HomeState.Exit;
+}

@@ -1,0 +1,5 @@
+public enum HomeState
+{
+    Exit,
+    HomeStart
+}

@@ -1,0 +1,4 @@
+public interface IConfig
+{
+    int ID { get; }
+}

@@ -1,0 +1,6 @@
+public interface IDebugPage
+{
+    string Title { get; }
+
+    void Draw();
+}

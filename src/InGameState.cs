@@ -1,0 +1,11 @@
+public enum InGameState
+{
+    Standby,
+    Playing,
+    Slide,
+    Biscuit,
+    Candy,
+    IceCream,
+    End,
+    Quite
+}

@@ -1,0 +1,4 @@
+public interface PowerupDelegate
+{
+    void UsePowerup(InGame context);
+}

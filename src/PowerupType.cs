@@ -1,0 +1,6 @@
+public enum PowerupType
+{
+    Apple,
+    Leaf,
+    IceCream
+}

@@ -1,0 +1,6 @@
+public enum SlideSubState
+{
+    SelectWord,
+    ShowCoin,
+    End
+}

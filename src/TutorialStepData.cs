@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class TutorialStepData
+{
+    public int IntoLevel;
+    public TutorialStepType StepType;
+}

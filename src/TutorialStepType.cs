@@ -1,0 +1,7 @@
+public enum TutorialStepType
+{
+    Null,
+    Control,
+    PowerupBiscuit,
+    PowerupCandy
+}
