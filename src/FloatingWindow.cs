@@ -10,16 +10,6 @@ public class FloatingWindow : MonoSingleton<FloatingWindow>
 
     private float _timeLeft;
 
-    protected override void HandleAwake()
-    {
-        if (_text == null)
-        {
-            _text = new GameObject("Text").AddComponent<Text>();
-            _text.transform.SetParent(transform);
-            _text.gameObject.SetActive(false);
-        }
-    }
-
     public void Show(string message)
     {
         _text.text = message;

@@ -11,7 +11,6 @@ public class Job : MonoBehaviour
         if (_runner == null)
         {
             GameObject runnerObject = new GameObject("JobRunner");
-            runnerObject.hideFlags = HideFlags.HideInHierarchy;
             DontDestroyOnLoad(runnerObject);
             _runner = runnerObject.AddComponent<Job>();
         }

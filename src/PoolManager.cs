@@ -16,18 +16,11 @@ public class PoolManager : MonoSingleton<PoolManager>
             pool = new List<GameObject>();
             _pools.Add(id, pool);
         }
-        pool.RemoveAll(item => item == null);
 
         GameObject result = pool.Find(item => !item.activeSelf);
         if (result == null)
         {
-            GameObject prefab = Resources.Load<GameObject>(id);
-            if (prefab == null)
-            {
-                Debug.LogError("No prefab to pool at Resources/" + id);
-                return null;
-            }
-            result = Instantiate(prefab);
+            result = Instantiate(Resources.Load<GameObject>(id));
             result.transform.SetParent(transform);
             pool.Add(result);
         }
@@ -40,10 +33,7 @@ public class PoolManager : MonoSingleton<PoolManager>
     public GameObject CreateObject(string id, float lifeTime)
     {
         GameObject result = CreateObject(id);
-        if (result != null)
-        {
-            StartCoroutine(FreeLater(result, _uses[result], lifeTime));
-        }
+        StartCoroutine(FreeLater(result, _uses[result], lifeTime));
         return result;
     }
 
@@ -53,10 +43,7 @@ public class PoolManager : MonoSingleton<PoolManager>
         {
             foreach (GameObject item in pool)
             {
-                if (item != null)
-                {
-                    item.SetActive(false);
-                }
+                item.SetActive(false);
             }
         }
     }
@@ -64,7 +51,7 @@ public class PoolManager : MonoSingleton<PoolManager>
     private IEnumerator FreeLater(GameObject item, int use, float lifeTime)
     {
         yield return Yielders.Get(lifeTime);
-        if (item != null && _uses[item] == use)
+        if (_uses[item] == use)
         {
             item.SetActive(false);
         }

@@ -7,15 +7,6 @@ public class TransitionManager : MonoSingleton<TransitionManager>
     [SerializeField]
     private CanvasGroup _mask;
 
-    protected override void HandleAwake()
-    {
-        if (_mask == null)
-        {
-            _mask = gameObject.AddComponent<CanvasGroup>();
-            _mask.alpha = 0;
-        }
-    }
-
     public void Transition(float outDuration, Action onMiddle, float inDuration, Action onCompleted)
     {
         _mask.DOFade(1, outDuration).OnComplete(() =>
