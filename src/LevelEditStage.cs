@@ -42,7 +42,7 @@ public class LevelEditStage : MonoBehaviour, IObjectInspectable
             show.ClearPipleangle(direction);
             return;
         }
-        FirePlaneSpriteType type = show.GetNewestData().GetPipangleDataByDirection(direction).SpriteType;
+        FirePlaneSpriteType type = System.Array.Find(show.GetComponentsInChildren<EditorPipleangle>(), p => p.Direction == direction).SpriteType;
         _shows[_creators.IndexOf(neighbour)].SetEditorPipleangleSpriteType(type, PipangleHelper.GetReverse(direction));
     }
 
