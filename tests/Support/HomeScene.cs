@@ -48,7 +48,8 @@ public static class HomeScene
             .Set("_open", Blank("open"))
             .Set("_close", Blank("close"));
 
-        home.GetComponentInChildren<GoBackStartPage>(true).Set("_goBackStartPage", Add<Button>(levelSelect, "GoBack"));
+        home.GetComponentInChildren<GoBackStartPage>(true).Set("_goBackStartPage", Add<Button>(levelSelect, "GoBack"))
+            .gameObject.SetActive(true);
         StageClearUI clear = home.GetComponentInChildren<StageClearUI>(true);
         clear.Set("_button", Add<Button>(clear, "Close"));
         PriceDisplayPage price = home.GetComponentInChildren<PriceDisplayPage>(true);
