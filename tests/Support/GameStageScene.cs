@@ -63,17 +63,17 @@ public static class GameStageScene
         bar.Set("_slideBarObject", Node(bar, "Bar")).Set("_rightBar", Node(bar, "Right")).Set("_wrongBar", Node(bar, "Wrong"));
         slide.Set("_limitPrograss", progress).Set("_slideView", bar).Set("_fireBurnClip", new AudioClip { name = "burn" });
 
-        InGameControlTutorialUI control = Add<InGameControlTutorialUI>(ui.transform, "InGameControlTutorialUI", false);
-        control.Set("_blackMask", Add<SpriteRenderer>(control, "Mask", false))
-            .Set("_controlPage4", Add<CanvasGroup>(control, "Page4Group", false));
+        InGameControlTutorialUI control = Add<InGameControlTutorialUI>(ui.transform, "InGameControlTutorialUI");
+        CanvasGroup page4 = Add<CanvasGroup>(control, "Page4Group", false);
+        control.Set("_blackMask", Add<SpriteRenderer>(control, "Mask", false)).Set("_controlPage4", page4);
         for (int i = 1; i <= 4; i++)
         {
-            TutorialControlPage page = Add<TutorialControlPage>(control, "Page" + i, false);
+            TutorialControlPage page = Add<TutorialControlPage>(i == 4 ? page4 : control, "Page" + i, i == 4);
             page.ButtonNext = Add<Button>(page, "Next");
             control.Set("_page0" + i, page);
         }
 
-        InGamePowerupTutorialUI tutorial = Add<InGamePowerupTutorialUI>(ui.transform, "InGamePowerupTutorialUI", false);
+        InGamePowerupTutorialUI tutorial = Add<InGamePowerupTutorialUI>(ui.transform, "InGamePowerupTutorialUI");
         tutorial.Set("_apple", PowerupTutorial(tutorial, "Apple")).Set("_leaf", PowerupTutorial(tutorial, "Leaf"))
             .Set("_powerupPanel", Node(tutorial, "PowerupPanel", false));
 
