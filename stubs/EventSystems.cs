@@ -15,7 +15,6 @@ namespace UnityEngine.EventSystems
                 if (_current == null)
                 {
                     var go = new GameObject("EventSystem");
-                    go.hideFlags = HideFlags.HideAndDontSave;
                     DontDestroyOnLoad(go);
                     _current = go.AddComponent<EventSystem>();
                 }

@@ -16,8 +16,6 @@ namespace UnityEngine
         public bool activeSelf { get; internal set; } = true;
         public Transform transform { get; }
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -30,8 +28,6 @@ namespace UnityEngine
 
         internal bool isAsset => transform.root.gameObject.assetSelf;
         public bool activeInHierarchy => !destroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public Scene scene => new Scene(isAsset ? null : transform.root.gameObject.sceneData);
-        public GameObject gameObject => this;
 
         void Attach(Component c)
         {
@@ -102,7 +98,6 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
@@ -160,9 +155,6 @@ namespace UnityEngine
             co.Advance();
             return co;
         }
-
-        public void StopCoroutine(Coroutine routine) => routine?.Stop();
-        public void StopCoroutine(IEnumerator routine) => coroutines.FirstOrDefault(c => c.root == routine)?.Stop();
 
         public void StopAllCoroutines()
         {

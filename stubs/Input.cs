@@ -13,8 +13,7 @@ namespace UnityEngine
 
     public struct Ray
     {
-        public Vector3 origin, direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
+        public Vector3 origin;
     }
 
     public class Camera : Behaviour
@@ -30,7 +29,7 @@ namespace UnityEngine
                 if (cam != null) return cam;
                 if (fallback == null)
                 {
-                    var go = new GameObject("Main Camera") { hideFlags = HideFlags.HideAndDontSave };
+                    var go = new GameObject("Main Camera");
                     DontDestroyOnLoad(go);
                     fallback = go.AddComponent<Camera>();
                 }
@@ -39,19 +38,18 @@ namespace UnityEngine
         }
 
         public Vector3 ScreenToWorldPoint(Vector3 position) => position;
-        public Ray ScreenPointToRay(Vector3 position) => new Ray(new Vector3(position.x, position.y, 0), Vector3.forward);
+        public Ray ScreenPointToRay(Vector3 position) => new Ray { origin = new Vector3(position.x, position.y, 0) };
     }
 
     public abstract class Collider2D : Behaviour
     {
-        public Vector2 offset;
         public abstract bool OverlapPoint(Vector2 point);
     }
 
     public class CircleCollider2D : Collider2D
     {
         public float radius = 0.5f;
-        public override bool OverlapPoint(Vector2 point) => Vector2.Distance((Vector2)transform.position + offset, point) <= radius;
+        public override bool OverlapPoint(Vector2 point) => Vector2.Distance(transform.position, point) <= radius;
     }
 
     public static class Physics2D

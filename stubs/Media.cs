@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public class Sprite : Object
     {
-        public Rect rect { get; set; }
+        public Rect rect { get; }
     }
 
     public class AudioClip : Object { }

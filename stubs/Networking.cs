@@ -12,7 +12,6 @@ namespace UnityEngine.Networking
     {
         public string url { get; }
         public string error { get; private set; }
-        public bool isDone { get; private set; }
         public UnityWebRequest(string url) => this.url = url;
 
         public UnityWebRequestAsyncOperation SendWebRequest()
@@ -21,7 +20,7 @@ namespace UnityEngine.Networking
             EngineHost.Later.Add((Time.frameCount, () =>
             {
                 error = "Cannot connect to destination host: " + url;
-                isDone = op.isDone = true;
+                op.isDone = true;
             }));
             return op;
         }

@@ -7,8 +7,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideAndDontSave = 61 }
-
     public class Object
     {
         internal bool destroyed;
@@ -24,8 +22,6 @@ namespace UnityEngine
             }
         }
 
-        public HideFlags hideFlags { get; set; }
-
         public Object() => EngineHost.AllObjects.Add(this);
 
         public static bool operator ==(Object a, Object b)
@@ -35,7 +31,6 @@ namespace UnityEngine
         }
 
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => !(o is null) && !o.destroyed;
         public override bool Equals(object other) => ReferenceEquals(this, other) || (other == null && destroyed);
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         public override string ToString() => (name ?? "") + " (" + GetType().FullName + ")";
@@ -112,7 +107,6 @@ namespace UnityEngine
         {
             var go = new GameObject(src.name);
             go.layer = src.layer;
-            go.hideFlags = src.hideFlags;
             go.activeSelf = src.activeSelf;
             map[src] = go;
             map[src.transform] = go.transform;

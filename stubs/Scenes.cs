@@ -9,12 +9,11 @@ namespace UnityEngine.SceneManagement
 
     public struct Scene
     {
-        internal sealed class Data { public string name; public bool loaded = true; }
+        internal sealed class Data { public string name; }
         internal readonly Data data;
         internal Scene(Data data) => this.data = data;
 
         public string name => data?.name;
-        public bool IsValid() => data != null && data.loaded;
 
         public GameObject[] GetRootGameObjects()
         {
@@ -59,7 +58,6 @@ namespace UnityEngine.SceneManagement
                 {
                     foreach (var go in EngineHost.GameObjects.ToArray())
                         if (!go.destroyed && go.transform.parent == null && Loaded.Contains(go.sceneData)) Object.Destroy(go);
-                    foreach (var s in Loaded) s.loaded = false;
                     Loaded.Clear();
                 }
                 var scene = new Scene.Data { name = name };

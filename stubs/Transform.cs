@@ -12,7 +12,7 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
         public Vector3 up = Vector3.up;
 
-        public Transform parent { get => _parent; set => SetParent(value, true); }
+        public Transform parent => _parent;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public Transform root => _parent == null ? this : _parent.root;
@@ -58,7 +58,7 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
-        public Vector2 sizeDelta, offsetMax, offsetMin, anchorMin, anchorMax, pivot = new Vector2(0.5f, 0.5f);
+        public Vector2 sizeDelta, offsetMax;
 
         public Vector2 anchoredPosition
         {
@@ -70,8 +70,7 @@ namespace UnityEngine
         {
             base.CopyFrom(t);
             var r = (RectTransform)t;
-            sizeDelta = r.sizeDelta; offsetMax = r.offsetMax; offsetMin = r.offsetMin;
-            anchorMin = r.anchorMin; anchorMax = r.anchorMax; pivot = r.pivot;
+            sizeDelta = r.sizeDelta; offsetMax = r.offsetMax;
         }
     }
 
