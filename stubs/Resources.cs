@@ -60,8 +60,6 @@ namespace UnityEngine
             {
                 var n = str;
                 if (string.IsNullOrEmpty(n)) return null;
-                if (typeof(GameObject) == type || typeof(Component).IsAssignableFrom(type)) return Load(n, type);
-                if (typeof(ScriptableObject).IsAssignableFrom(type) && Load(n, type) is Object so) return so;
                 if (!Placeholders.TryGetValue((type, n), out var p) || p == null)
                     Placeholders[(type, n)] = p = (Object)Activator.CreateInstance(type, true);
                 p.name = n;
