@@ -77,6 +77,7 @@ public class InGame : GenericSceneElement<InGame, InGameState>
 		AddStateTransition<InGamePlayingState, InGameSlideState>();
 		AddStateTransition<InGamePlayingState, InGameQuitState>();
 		AddStateTransition<InGameSlideState, InGamePlayingState>();
+		AddStateTransition<InGameSlideState, InGameQuitState>();
 		AddStateTransition<InGamePlayingState, InGameEndState>();
 		AddStateTransition<InGamePlayingState, InGameAppleState>();
 		AddStateTransition<InGamePlayingState, InGameLeafState>();

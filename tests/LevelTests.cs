@@ -140,5 +140,14 @@ public class LevelTests : GameTest
 
         Assert.True(EngineHost.StepUntil(() => Shown(Find<LevelSelectUI>()), 5f));
         Assert.Null(Find<InGame>());
+
+        Game.EnterLevel(Resources.Load<LevelData>("LevelDatas/1"));
+        Assert.True(EngineHost.StepUntil(() => Find<InGame>()?.StateModel.CurrentState == InGameState.Playing, 5f));
+        InGame game = Find<InGame>();
+        PutHome(game, "cat");
+        Assert.Equal(InGameState.Slide, game.StateModel.CurrentState);
+        Click(View<InGamePlayingUI>(game), "Return");
+        Click(View<InGamePlayingUI>(game), "ReturnYes");
+        Assert.True(EngineHost.StepUntil(() => Find<InGame>() == null && Shown(Find<LevelSelectUI>()), 5f));
     }
 }
