@@ -7,14 +7,12 @@ public class FirePlaneStore : ScriptableSingleton<FirePlaneStore>
 
     public RuntimeAnimatorController GetFireController(FirePlaneSpriteType type)
     {
-        FirePlaneColorData color = GetColor(type);
-        return color == null ? null : color.FireController;
+        return GetColor(type).FireController;
     }
 
     public FirePlaneData GetData(FirePlaneSpriteType type, GameDirection direction)
     {
-        FirePlaneColorData color = GetColor(type);
-        return color == null ? null : color.Planes.Find(plane => plane.Direction == direction);
+        return GetColor(type).Planes.Find(plane => plane.Direction == direction);
     }
 
     private FirePlaneColorData GetColor(FirePlaneSpriteType type)

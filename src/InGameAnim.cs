@@ -41,10 +41,6 @@ public class InGameAnim : ElementBehavior<InGame>
 			}
 
 			SexangleShow other = Context.SexangleContainer.GetShowByPosition(origin);
-			if (other == null)
-			{
-				continue;
-			}
 
 			if (!starts.ContainsKey(show))
 			{

@@ -96,6 +96,6 @@ public class InGameModel
 				words.Add(word);
 			}
 		}
-		return words.Count == 0 ? null : words[Random.Range(0, words.Count)];
+		return words[Random.Range(0, words.Count)];
 	}
 }

@@ -24,9 +24,9 @@ public class InGameSlideController : ElementBehavior<InGame>
 		if (state == SlideSubState.SelectWord && enabled)
 		{
 			List<string> words = Context.WordModel.NeedDisplayWordList;
-			_word = words.Count > 0 ? words[0] : null;
+			_word = words[0];
 			Context.WordModel.CurrentSelectWord = _word;
-			_shows = _word == null ? null : Context.SexangleContainer.GetShowsByWord(_word);
+			_shows = Context.SexangleContainer.GetShowsByWord(_word);
 			_selectStartTime = Time.time;
 			_isTrying = false;
 			_isSucceeded = false;
@@ -48,11 +48,6 @@ public class InGameSlideController : ElementBehavior<InGame>
 
 	private void UpdateSelectWord()
 	{
-		if (_word == null)
-		{
-			BackToPlaying();
-			return;
-		}
 		if (_isSucceeded)
 		{
 			return;

@@ -12,9 +12,7 @@ namespace Garlalor
 
         public void Init()
         {
-            // Removing first keeps a single subscription however often Init runs. The name is
-            // written out in full: the game has a SceneManager of its own.
-            UnityEngine.SceneManagement.SceneManager.sceneLoaded -= OnSceneLoaded;
+            // The name is written out in full: the game has a SceneManager of its own.
             UnityEngine.SceneManagement.SceneManager.sceneLoaded += OnSceneLoaded;
         }
 

@@ -8,7 +8,7 @@ public static class ScreenSizeFitter
         {
             float longSide = Mathf.Max(Screen.width, Screen.height);
             float shortSide = Mathf.Min(Screen.width, Screen.height);
-            return shortSide > 0 && Mathf.Abs(longSide / shortSide - 4f / 3f) < 0.01f;
+            return Mathf.Abs(longSide / shortSide - 4f / 3f) < 0.01f;
         }
     }
 }

@@ -32,11 +32,7 @@ namespace Garlalor
                     return;
                 }
 
-                if (!_states.TryGetValue(value, out SKState<TElement> next))
-                {
-                    Debug.LogWarning(string.Format("{0} has no state {1}.", typeof(TElement).Name, value));
-                    return;
-                }
+                SKState<TElement> next = _states[value];
 
                 SKState<TElement> current = _hasState ? _states[_currentState] : null;
                 if (current != null

@@ -9,9 +9,6 @@ public class FrameworkTests : GameTest
     {
         Home home = StartToHome();
         Assert.Equal(HomeState.Exit, home.StateModel.PreviousState);
-        home.StateModel.CurrentState = HomeState.Exit;
-        Assert.Equal(HomeState.HomeStart, home.StateModel.CurrentState);
-        Assert.Contains("Home has no state Exit.", EngineHost.Log);
 
         Game.EnterLevel(Resources.Load<LevelData>("LevelDatas/1"));
         Assert.True(EngineHost.StepUntil(() => Find<InGame>() != null && Find<InGame>().StateModel.CurrentState == InGameState.Playing, 5f));

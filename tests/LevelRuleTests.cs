@@ -52,11 +52,11 @@ public class LevelRuleTests : GameTest
     {
         InGame game = EnterLevel(1);
 
-        game.StateModel.CurrentState = InGameState.Slide;
-        Assert.Equal(InGameState.Slide, game.StateModel.CurrentState);
+        game.StateModel.CurrentState = InGameState.Biscuit;
+        Assert.Equal(InGameState.Biscuit, game.StateModel.CurrentState);
         game.StateModel.CurrentState = InGameState.End;
-        Assert.Equal(InGameState.Slide, game.StateModel.CurrentState);
-        Assert.Contains("InGame: no transition from Slide to End.", EngineHost.Log);
+        Assert.Equal(InGameState.Biscuit, game.StateModel.CurrentState);
+        Assert.Contains("InGame: no transition from Biscuit to End.", EngineHost.Log);
         Assert.False(Shown(View<InGameEndUI>(game)));
     }
 }

@@ -81,7 +81,6 @@ public class LevelTests : GameTest
         Assert.True(Shown(View<InGameEndUI>(game)));
         Assert.True(PlayerDataStorage.GetLevelIsPassKey(2));
         Assert.Equal("win", HomeScene.Find(Find<AudioManager>(), "Sound").GetComponent<AudioSource>().clip.name);
-        Assert.Null(game.Model.RandomGetNotCompletedWord());
 
         Click(View<InGameEndUI>(game), "Ok");
         Assert.True(EngineHost.StepUntil(() => Shown(Find<LevelSelectUI>()), 5f));
