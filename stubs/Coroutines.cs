@@ -45,7 +45,7 @@ namespace UnityEngine
             if (done) return;
             if (owner.destroyed || !owner.gameObject.activeInHierarchy) { Stop(); return; }
             if (Time.frameCount < frame || Time.now < until - 1e-5) return;
-            if (waitFor is Coroutine c && !c.done || waitFor is AsyncOperation op && !op.isDone) return;
+            if (waitFor is AsyncOperation op && !op.isDone) return;
             Advance();
         }
 
@@ -71,7 +71,6 @@ namespace UnityEngine
                 {
                     case IEnumerator nested: stack.Push(nested); continue;
                     case WaitForSeconds w: until = Time.now + w.seconds; break;
-                    case Coroutine other: waitFor = other; break;
                     case AsyncOperation op: waitFor = op; break;
                 }
                 return;

@@ -26,7 +26,6 @@ namespace DG.Tweening
         public void Kill(bool complete = false)
         {
             if (killed) return;
-            if (complete && !TargetGone && Run(float.PositiveInfinity) >= 0) Finish();
             killed = true;
         }
     }
@@ -142,9 +141,6 @@ namespace DG.Tweening
 
         private static Vector3 Lerp(Vector3 a, Vector3 b, float p) => p >= 1f ? b : a + (b - a) * p;
 
-        private static Vector3 Snap(Vector3 v, bool snapping) =>
-            snapping ? new Vector3(MathF.Round(v.x), MathF.Round(v.y), MathF.Round(v.z)) : v;
-
         public static Tweener DOFade(this SpriteRenderer target, float endValue, float duration)
         {
             float from = 0f;
@@ -171,13 +167,13 @@ namespace DG.Tweening
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
             Vector3 from = default;
-            return new Tweener(target, duration, () => from = target.position, p => target.position = Snap(Lerp(from, endValue, p), snapping));
+            return new Tweener(target, duration, () => from = target.position, p => target.position = Lerp(from, endValue, p));
         }
 
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
             Vector3 from = default;
-            return new Tweener(target, duration, () => from = target.localPosition, p => target.localPosition = Snap(Lerp(from, endValue, p), snapping));
+            return new Tweener(target, duration, () => from = target.localPosition, p => target.localPosition = Lerp(from, endValue, p));
         }
 
         public static Tweener DOScale(this Transform target, float endValue, float duration)

@@ -40,7 +40,6 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             var c = type == typeof(Transform) || type == typeof(RectTransform) ? transform
-                : type == typeof(ScriptableObject) || type.IsSubclassOf(typeof(ScriptableObject)) ? throw new ArgumentException(type.Name)
                 : (Component)Activator.CreateInstance(type, true);
             if (c == transform) return c;
             Attach(c);

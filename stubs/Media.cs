@@ -10,7 +10,7 @@ namespace UnityEngine
 
     public class RuntimeAnimatorController : Object { }
 
-    public enum AudioType { UNKNOWN, MPEG, OGGVORBIS, WAV }
+    public enum AudioType { MPEG }
 
     public class Renderer : Behaviour
     {
@@ -28,13 +28,12 @@ namespace UnityEngine
     {
         readonly System.Collections.Generic.Dictionary<string, bool> bools = new System.Collections.Generic.Dictionary<string, bool>();
         public RuntimeAnimatorController runtimeAnimatorController;
-        public string LastPlayed, LastTrigger;
 
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
-        public void SetTrigger(string name) => LastTrigger = name;
-        public void Play(string stateName) => LastPlayed = stateName;
-        public void Play(string stateName, int layer, float normalizedTime = 0f) => LastPlayed = stateName;
+        public void SetTrigger(string name) { }
+        public void Play(string stateName) { }
+        public void Play(string stateName, int layer, float normalizedTime = 0f) { }
     }
 
     public class AudioSource : Behaviour
@@ -51,5 +50,5 @@ namespace UnityEngine
 
 namespace UnityEngine.Rendering
 {
-    public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
+    public enum ShadowCastingMode { }
 }

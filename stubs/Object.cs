@@ -33,7 +33,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object other) => ReferenceEquals(this, other) || (other == null && destroyed);
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-        public override string ToString() => (name ?? "") + " (" + GetType().FullName + ")";
 
         public static void Destroy(Object obj)
         {
@@ -90,7 +89,7 @@ namespace UnityEngine
                         if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map, pair.Key.GetType());
                     copy.name = srcGo.name + "(Clone)";
                     var st = srcGo.transform;
-                    if (!keepLocal) copy.transform.SetLocal(st.position, st.localRotation, st.localScale);
+                    if (!keepLocal) copy.transform.SetLocal(st.position, st.localScale);
                     copy.transform.SetParent(parent, !keepLocal);
                 }
                 finally { EngineHost.Release(); }
@@ -139,7 +138,6 @@ namespace UnityEngine
         internal static bool Serializable(Type t)
         {
             if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
-            if (t.IsArray) return t.GetArrayRank() == 1 && Serializable(t.GetElementType());
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
             if (t.IsValueType) return t.Namespace == "UnityEngine" || t.IsDefined(typeof(SerializableAttribute), false);
             return t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t);
@@ -154,13 +152,6 @@ namespace UnityEngine
         {
             if (v == null || type.IsPrimitive || type.IsEnum || v is string) return v;
             if (v is Object o) return map.TryGetValue(o, out var m) ? m : o;
-            if (type.IsArray)
-            {
-                var a = (Array)v;
-                var na = Array.CreateInstance(type.GetElementType(), a.Length);
-                for (int i = 0; i < a.Length; i++) na.SetValue(CopyValue(a.GetValue(i), type.GetElementType(), map), i);
-                return na;
-            }
             if (v is IList list)
             {
                 var nl = (IList)Activator.CreateInstance(type);

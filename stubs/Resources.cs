@@ -4,9 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.Json;
-using UnityEngine.Serialization;
 
 namespace UnityEngine
 {
@@ -20,7 +18,7 @@ namespace UnityEngine
         public static Object Load(string path, Type type)
         {
             if (EngineHost.Assets.TryGetValue(path, out var asset) && asset != null)
-                return type.IsInstanceOfType(asset) ? asset : asset is GameObject go ? go.GetComponent(type) : null;
+                return type.IsInstanceOfType(asset) ? asset : null;
             if (Cache.TryGetValue(path, out var cached) && cached != null) return type.IsInstanceOfType(cached) ? cached : null;
             if (!typeof(ScriptableObject).IsAssignableFrom(type) || type.IsAbstract) return null;
             var file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
@@ -37,24 +35,17 @@ namespace UnityEngine
         {
             if (json.ValueKind != JsonValueKind.Object) return;
             foreach (var f in Object.SerializedFields(target.GetType()))
-            {
-                var names = new[] { f.Name }.Concat(f.GetCustomAttributes<FormerlySerializedAsAttribute>().Select(a => a.oldName));
-                foreach (var n in names)
-                    if (json.TryGetProperty(n, out var value))
-                    {
-                        f.SetValue(target, Read(value, f.FieldType));
-                        break;
-                    }
-            }
+                if (json.TryGetProperty(f.Name, out var value))
+                    f.SetValue(target, Read(value, f.FieldType));
         }
 
         static object Read(JsonElement v, Type type)
         {
             var str = v.ValueKind == JsonValueKind.String ? v.GetString() : null;
-            if (type == typeof(string)) return str ?? (v.ValueKind == JsonValueKind.Null ? null : v.GetRawText());
-            if (type == typeof(char)) return str != null ? (str + "\0")[0] : (char)v.GetInt32();
-            if (type.IsEnum) return str != null ? Enum.Parse(type, str, true) : Enum.ToObject(type, v.GetInt64());
-            if (type == typeof(bool)) return v.ValueKind == JsonValueKind.Number ? v.GetDouble() != 0 : v.GetBoolean();
+            if (type == typeof(string)) return str;
+            if (type == typeof(char)) return (str + "\0")[0];
+            if (type.IsEnum) return Enum.ToObject(type, v.GetInt64());
+            if (type == typeof(bool)) return v.GetBoolean();
             if (type.IsPrimitive) return Convert.ChangeType(v.GetDouble(), type);
             if (typeof(Object).IsAssignableFrom(type))
             {
@@ -65,16 +56,10 @@ namespace UnityEngine
                 p.name = n;
                 return p;
             }
-            if (type.IsArray || type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
             {
-                var et = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
+                var et = type.GetGenericArguments()[0];
                 var items = v.ValueKind == JsonValueKind.Array ? v.EnumerateArray().Select(e => Read(e, et)).ToList() : new List<object>();
-                if (type.IsArray)
-                {
-                    var a = Array.CreateInstance(et, items.Count);
-                    for (int i = 0; i < items.Count; i++) a.SetValue(items[i], i);
-                    return a;
-                }
                 var list = (IList)Activator.CreateInstance(type);
                 foreach (var item in items) list.Add(item);
                 return list;

@@ -8,7 +8,6 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
         Transform _parent;
         public Vector3 localPosition;
-        public Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
         public Vector3 up = Vector3.up;
 
@@ -42,16 +41,15 @@ namespace UnityEngine
             EngineHost.Refresh(gameObject);
         }
 
-        internal void SetLocal(Vector3 pos, Quaternion rot, Vector3 scale)
+        internal void SetLocal(Vector3 pos, Vector3 scale)
         {
             localPosition = pos;
-            localRotation = rot;
             localScale = scale;
         }
 
         internal virtual void CopyFrom(Transform t)
         {
-            SetLocal(t.localPosition, t.localRotation, t.localScale);
+            SetLocal(t.localPosition, t.localScale);
             up = t.up;
         }
     }
@@ -72,11 +70,5 @@ namespace UnityEngine
             var r = (RectTransform)t;
             sizeDelta = r.sizeDelta; offsetMax = r.offsetMax;
         }
-    }
-
-    public struct Quaternion
-    {
-        public float x, y, z, w;
-        public static Quaternion identity => new Quaternion { w = 1 };
     }
 }
