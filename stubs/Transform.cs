@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Transform and RectTransform: a parent/child tree; positions add up, rotation and scale are only stored.
+// Stand-in for the Unity engine's Transform and RectTransform: a parent/child tree; positions add up, scale is only stored.
 using System.Collections.Generic;
 
 namespace UnityEngine
