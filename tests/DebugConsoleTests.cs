@@ -82,7 +82,7 @@ public class DebugConsoleTests : GameTest
         EngineHost.QueueGuiText("4");
         Gui("Level", "EnterSelectLevel");
 
-        Assert.True(EngineHost.StepUntil(() => Find<InGame>() != null && Find<InGame>().StateModel.CurrentState == InGameState.Playing, 5f));
+        WaitUntilPlaying();
         Assert.Equal(4, Game.Model.CurrentLevelData.ID);
     }
 }

@@ -10,9 +10,7 @@ public class FrameworkTests : GameTest
         Home home = StartToHome();
         Assert.Equal(HomeState.Exit, home.StateModel.PreviousState);
 
-        Game.EnterLevel(Resources.Load<LevelData>("LevelDatas/1"));
-        Assert.True(EngineHost.StepUntil(() => Find<InGame>() != null && Find<InGame>().StateModel.CurrentState == InGameState.Playing, 5f));
-        InGame game = Find<InGame>();
+        InGame game = EnterLevelFromHome(1);
         var states = game.StateModel;
         Assert.Equal(InGameState.Standby, states.PreviousState);
         states.CurrentState = InGameState.Standby;

@@ -15,8 +15,7 @@ public class LevelTests : GameTest
         Assert.Null(Find<InGame>());
 
         Click(select, "Level0");
-        Assert.True(EngineHost.StepUntil(() => Find<InGame>()?.StateModel.CurrentState == InGameState.Playing, 5f));
-        InGame game = Find<InGame>();
+        InGame game = WaitUntilPlaying();
         var shows = game.SexangleContainer._allShows;
         Assert.Equal(9, shows.Count);
         Assert.Contains(shows, s => !s.Item.IsPositionRight);
@@ -140,9 +139,7 @@ public class LevelTests : GameTest
         Assert.True(EngineHost.StepUntil(() => Shown(Find<LevelSelectUI>()), 5f));
         Assert.Null(Find<InGame>());
 
-        Game.EnterLevel(Resources.Load<LevelData>("LevelDatas/1"));
-        Assert.True(EngineHost.StepUntil(() => Find<InGame>()?.StateModel.CurrentState == InGameState.Playing, 5f));
-        InGame game = Find<InGame>();
+        InGame game = EnterLevelFromHome(1);
         PutHome(game, "cat");
         Assert.Equal(InGameState.Slide, game.StateModel.CurrentState);
         Click(View<InGamePlayingUI>(game), "Return");

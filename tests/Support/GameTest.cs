@@ -70,7 +70,17 @@ public abstract class GameTest : IDisposable
     protected static InGame EnterLevel(int id)
     {
         StartToHome();
+        return EnterLevelFromHome(id);
+    }
+
+    protected static InGame EnterLevelFromHome(int id)
+    {
         Game.EnterLevel(Resources.Load<LevelData>("LevelDatas/" + id));
+        return WaitUntilPlaying();
+    }
+
+    protected static InGame WaitUntilPlaying()
+    {
         Assert.True(EngineHost.StepUntil(() => Find<InGame>() != null && Find<InGame>().StateModel.CurrentState == InGameState.Playing, 5f));
         return Find<InGame>();
     }
