@@ -28,7 +28,7 @@ public class ExamViews : ElementUI<Home>
     private void OnEnable()
     {
         Context.HomeModel.OnAnswerIsChange += PlayAnimationAccordingToAnswers;
-        Context.HomeModel.IsFirstPassCurrentExam = true;
+        Context.HomeModel.IsFirstPassCurrentExam = false;
         _currentNumberAnswer = 0;
         
     }
@@ -73,7 +73,7 @@ public class ExamViews : ElementUI<Home>
         {
             _examEndUi.FeedbackExamResults(ExamEndUI.ExamResults.Pass);
             Context.HomeModel.IsFirstPassCurrentExam =
-                PlayerDataStorage.GetExamIsPassKey(Singleton<App>.Instance.Model.CurrentExamLevel);
+                !PlayerDataStorage.GetExamIsPassKey(Singleton<App>.Instance.Model.CurrentExamLevel);
             PlayerDataStorage.SetDisplayFireNumber(PlayerDataStorage.GetDisplayFireNumber() + 1);
             PlayerDataStorage.SetExamIsPassKey(Singleton<App>.Instance.Model.CurrentExamLevel, true);
             TianTiManager.Instance.OnPassFail(true);

@@ -112,7 +112,7 @@ public class GameStage : ElementBehavior<InGame>
 			_holdSexangle = col.transform.GetComponent<SexangleShow>();
 			_holdSexangle.AddLayerHigh(5);
 			_clickPointOffset = col.transform.position - ray.origin;
-			_originSexanglePosition = col.transform.position;
+			_originSexanglePosition = col.transform.localPosition;
 			Context.Model.OnPickupSexangle();
 		}
 

@@ -38,6 +38,7 @@ public class HomeStartUI : ElementUI<Home>
         _gameName.SetActive(_isOpenAboutUs);
         _isOpenAboutUs = !_isOpenAboutUs;
         _aboutUs.SetActive(_isOpenAboutUs);
-        TianTiManager.Instance.OnSubStart("AboutUs");
+        if (_isOpenAboutUs) TianTiManager.Instance.OnSubStart("AboutUs");
+        else TianTiManager.Instance.OnSubEnd("AboutUs");
     }
 }

@@ -20,6 +20,7 @@ public class InGameLatterView : ElementUI<InGame> {
 
     private System.Action _onPlayCompleted;
     private AudioClip _currentWordClip;
+    private Coroutine _loadMusic;
     public void DisplayWordDescription(System.Action onCompleted) {
         _onPlayCompleted = onCompleted;
         var data=ScriptableSingleton<WordProfileConfig>.Instance.GetWordData(Context.WordModel.CurrentSelectWord);
@@ -29,7 +30,7 @@ public class InGameLatterView : ElementUI<InGame> {
 
         _wordDescription.text = data.WordsToExplain;
 
-        StartCoroutine(LoadMusic(Context.WordModel.CurrentSelectWord));
+        _loadMusic = StartCoroutine(LoadMusic(Context.WordModel.CurrentSelectWord));
         StartCoroutine(PlayWordAnim());
     }
 
@@ -43,6 +44,7 @@ public class InGameLatterView : ElementUI<InGame> {
         yield return Yielders.Get(0.5f);
         _wordText.text = "";
         _wordText.DOText(Context.WordModel.CurrentSelectWord, 2f);
+        yield return _loadMusic;
         MonoSingleton<AudioManager>.Instance.PlaySoundEffect(_currentWordClip);
         yield return Yielders.Get(2f);
 
@@ -78,6 +80,6 @@ public class InGameLatterView : ElementUI<InGame> {
         if (request.error != null)
             Debug.Log(request.error);
         //获取Web请求的音频文件，并且赋值给AudioClip
-        _currentWordClip = DownloadHandlerAudioClip.GetContent(request);
+        _currentWordClip = request.error == null ? DownloadHandlerAudioClip.GetContent(request) : null;
     }
 }

@@ -40,6 +40,7 @@ public class InGameSlideUI : ElementUI<InGame>, IObjectInspectable
             _slideView.Open();
             _limitPrograss.gameObject.SetActive(true);
             _limitPrograss.StartPrograss(ScriptableSingleton<GameConfig>.Instance.SlideLimitTime);
+            MonoSingleton<AudioManager>.Instance.PlayLoopSound(_fireBurnClip);
         } else if (slideSubState == SlideSubState.ShowCoin || slideSubState == SlideSubState.End) {
             _slideView.Close();
         }

@@ -202,7 +202,7 @@ public class LevelSelectUI : ElementUI<Home>
     private IEnumerator UnlockNewChapterAnimation()
     {
         if (PlayerDataStorage.GetDisplayFireNumber() == PlayerDataStorage.GetDisplayChapterNumber() * 3 + 3 &&
-            !Context.HomeModel.IsFirstPassCurrentExam && Context.HomeModel.NumberOfCorrectAnswers == 3)
+            Context.HomeModel.IsFirstPassCurrentExam && Context.HomeModel.NumberOfCorrectAnswers == 3)
         {
             if (PlayerDataStorage.GetDisplayChapterNumber() >= 9 - 1) yield break;
             _scroll.horizontal = false;

@@ -36,11 +36,11 @@ public class WordProfileConfig : ScriptableSingleton<WordProfileConfig>, IObject
     private void ExamWordInit()
     {
         // Cleared first because OnEnable can run more than once for the same asset. A duplicate
-        // Word in WordDatas makes Add throw.
+        // Word in WordDatas keeps its last entry.
         _examWord.Clear();
         for (int i = 0; i < WordDatas.Count; i++)
         {
-            _examWord.Add(WordDatas[i].Word, WordDatas[i]);
+            _examWord[WordDatas[i].Word] = WordDatas[i];
         }
     }
 }

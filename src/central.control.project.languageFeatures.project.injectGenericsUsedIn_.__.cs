@@ -152,7 +152,7 @@ public class GameConfig : ScriptableSingleton<GameConfig> {
 public static class LDebug {
     public static void Log(string debug) {
         if (ScriptableSingleton<LogSwitcher>.Instance.Open) {
-            UnityEngine.Debug.Log("<color=00FF61FF>DevLog: </color>" + debug);
+            UnityEngine.Debug.Log("<color=#00FF61FF>DevLog: </color>" + debug);
         }
     }
 }
@@ -334,7 +334,7 @@ public class SceneAudioLooper : UnityEngine.MonoBehaviour {
         }
         UnityEngine.AudioClip nextClip = _clips[_currentIndex];
         MonoSingleton<AudioManager>.Instance.PlayBGM(nextClip, _volume, _useFadeInOut, _useFadeInOut);
-        _clipTimer = 10f;
+        _clipTimer = nextClip.length;
     }
     private void OnDisable() {
         if (Garlalor.Utils.Singleton<App>.Instance.SceneManager.BasicSceneLoaded && !MonoSingleton<AudioManager>.IsQuiting) {
@@ -407,7 +407,7 @@ public class DebugLevel : IDebugPage {
             }
         }
         if (UnityEngine.GUILayout.Button("CloseAllLevel")) {
-            for (int levelID = 1; levelID < ScriptableSingleton<GameConfig>.Instance.LevelCount; levelID++) {
+            for (int levelID = 1; levelID <= ScriptableSingleton<GameConfig>.Instance.LevelCount; levelID++) {
                 PlayerDataStorage.SetLevelIsPassKey(levelID, false);
             }
         }
@@ -416,16 +416,14 @@ public class DebugLevel : IDebugPage {
         }
         UnityEngine.GUILayout.BeginHorizontal();
         _currentSelectLevel = UnityEngine.GUILayout.TextField(_currentSelectLevel);
-        if (UnityEngine.GUILayout.Button("EnterSelectLevel")) {
-            int levelNumber = int.Parse(_currentSelectLevel);
+        if (UnityEngine.GUILayout.Button("EnterSelectLevel") && int.TryParse(_currentSelectLevel, out int levelNumber)) {
             LevelData levelData = UnityEngine.Resources.Load<LevelData>("LevelDatas/" + levelNumber);
             Garlalor.Utils.Singleton<App>.Instance.EnterLevel(levelData);
         }
         UnityEngine.GUILayout.EndHorizontal();
         UnityEngine.GUILayout.BeginHorizontal();
         _currentExamLevel = UnityEngine.GUILayout.TextField(_currentExamLevel);
-        if (UnityEngine.GUILayout.Button("SetNumberOfPasses")) {
-            int passCount = int.Parse(_currentExamLevel);
+        if (UnityEngine.GUILayout.Button("SetNumberOfPasses") && int.TryParse(_currentExamLevel, out int passCount)) {
             PlayerDataStorage.SetDisplayFireNumber(passCount);
             for (int examID = 0; examID < 27; examID++) {
                 PlayerDataStorage.SetExamIsPassKey(examID, false);

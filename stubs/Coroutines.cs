@@ -46,6 +46,7 @@ namespace UnityEngine
             if (owner.destroyed || !owner.gameObject.activeInHierarchy) { Stop(); return; }
             if (Time.frameCount < frame || Time.now < until - 1e-5) return;
             if (waitFor is AsyncOperation op && !op.isDone) return;
+            if (waitFor is Coroutine routine && !routine.done) return;
             Advance();
         }
 
@@ -72,6 +73,7 @@ namespace UnityEngine
                     case IEnumerator nested: stack.Push(nested); continue;
                     case WaitForSeconds w: until = Time.now + w.seconds; break;
                     case AsyncOperation op: waitFor = op; break;
+                    case Coroutine routine: waitFor = routine; break;
                 }
                 return;
             }

@@ -6,7 +6,10 @@ namespace UnityEngine
         public Rect rect { get; }
     }
 
-    public class AudioClip : Object { }
+    public class AudioClip : Object
+    {
+        public float length;
+    }
 
     public class RuntimeAnimatorController : Object { }
 

@@ -51,6 +51,7 @@ public class ExamTests : GameTest
         Assert.True(Shown(end.FeedbackAfterPassingExam));
         Assert.Equal(1, PlayerDataStorage.GetDisplayFireNumber());
         Assert.True(PlayerDataStorage.GetExamIsPassKey(0));
+        Assert.True(home.HomeModel.IsFirstPassCurrentExam);
         Click(end, "Over");
         Assert.False(Shown(exam));
         Assert.True(Shown(View<LevelSelectUI>(home)));
@@ -75,6 +76,7 @@ public class ExamTests : GameTest
             Assert.Equal(!firstRight, end._examDefeatedObject.activeInHierarchy);
             Assert.Equal(firstRight, Shown(end.FeedbackAfterPassingAlreadyExam));
             Assert.False(Shown(end.FeedbackAfterPassingExam));
+            Assert.False(home.HomeModel.IsFirstPassCurrentExam);
             Click(end, "Over");
         }
         Assert.Equal(0, PlayerDataStorage.GetDisplayFireNumber());

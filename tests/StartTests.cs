@@ -92,15 +92,17 @@ public class StartTests : GameTest
     public void SceneAudioLooperPlaysItsClipsInTurn()
     {
         StartToHome();
-        var clips = new List<AudioClip> { new AudioClip(), new AudioClip() };
+        var clips = new List<AudioClip> { new AudioClip { length = 30f }, new AudioClip { length = 5f } };
         Scenes.Add<SceneAudioLooper>(null, "Looper").Set("_clips", clips);
         AudioSource bgm = HomeScene.Find(Find<AudioManager>(), "BGM").GetComponent<AudioSource>();
 
         EngineHost.Step();
         Assert.Same(clips[0], bgm.clip);
-        EngineHost.StepSeconds(10.1f);
+        EngineHost.StepSeconds(29.9f);
+        Assert.Same(clips[0], bgm.clip);
+        EngineHost.StepSeconds(0.2f);
         Assert.Same(clips[1], bgm.clip);
-        EngineHost.StepSeconds(10f);
+        EngineHost.StepSeconds(5.1f);
         Assert.Same(clips[0], bgm.clip);
     }
 }
