@@ -72,8 +72,7 @@ public class ExamViews : ElementUI<Home>
         if (Context.HomeModel.NumberOfCorrectAnswers == 3 && !PlayerDataStorage.GetExamIsPassKey(Singleton<App>.Instance.Model.CurrentExamLevel))
         {
             _examEndUi.FeedbackExamResults(ExamEndUI.ExamResults.Pass);
-            Context.HomeModel.IsFirstPassCurrentExam =
-                !PlayerDataStorage.GetExamIsPassKey(Singleton<App>.Instance.Model.CurrentExamLevel);
+            Context.HomeModel.IsFirstPassCurrentExam = true;
             PlayerDataStorage.SetDisplayFireNumber(PlayerDataStorage.GetDisplayFireNumber() + 1);
             PlayerDataStorage.SetExamIsPassKey(Singleton<App>.Instance.Model.CurrentExamLevel, true);
             TianTiManager.Instance.OnPassFail(true);
