@@ -1,4 +1,11 @@
-public class App : Garlalor.Utils.Singleton<App> {
+using DG.Tweening;
+using Garlalor;
+using Garlalor.Utils;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class App : Singleton<App> {
     public AppModel Model {
         get;
         private set;
@@ -17,23 +24,23 @@ public class App : Garlalor.Utils.Singleton<App> {
     }
     public void EnterLevel(LevelData data) {
         Model.CurrentLevelData = data;
-        MonoSingleton<TransitionManager>.Instance.Transition(0.5f, new System.Action(() => {
-            this.SceneManager.LoadScene(GameStageSceneName, UnityEngine.SceneManagement.LoadSceneMode.Single);
-        } ), 0.5f, null);
+        MonoSingleton<TransitionManager>.Instance.Transition(0.5f, () => {
+            SceneManager.LoadScene(GameStageSceneName, LoadSceneMode.Single);
+        }, 0.5f, null);
     }
     public void EnterHome() {
-        MonoSingleton<TransitionManager>.Instance.Transition(0.5f, new System.Action(() => {
-            this.SceneManager.LoadScene(HomeSceneName, UnityEngine.SceneManagement.LoadSceneMode.Single);
-        } ), 0.5f, null);
+        MonoSingleton<TransitionManager>.Instance.Transition(0.5f, () => {
+            SceneManager.LoadScene(HomeSceneName, LoadSceneMode.Single);
+        }, 0.5f, null);
     }
     private App() {
         LDebug.Log("App instantiate.");
-        Garlalor.Utils.Singleton<Garlalor.SceneElementManager>.Instance.Init();
-        UnityEngine.Application.targetFrameRate = 60;
+        Singleton<SceneElementManager>.Instance.Init();
+        Application.targetFrameRate = 60;
         Model = new AppModel();
         Statistics = new AppStatistics();
-        this.SceneManager = new SceneManager(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-        this.TutorialSystem = new TutorialSystem();
+        SceneManager = new SceneManager(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        TutorialSystem = new TutorialSystem();
     }
     protected override void OnDispose() {
         base.OnDispose();
@@ -70,32 +77,31 @@ public class AppModel {
             }
         }
     }
-    public System.Action<int> OnCoinCountChange = new System.Action<int>((int count) => {
-    } );
+    public System.Action<int> OnCoinCountChange = count => { };
     public int CurrentExamLevel = -1;
     public AppModel() {
         NeedDisplayUnlockUI = true;
         _ownCoin = PlayerDataStorage.GetOwnCoinCount();
-        this.HomeEnterAction = global::HomeEnterAction.StartUI;
+        HomeEnterAction = HomeEnterAction.StartUI;
     }
 }
-public class AppStarter : UnityEngine.MonoBehaviour {
+public class AppStarter : MonoBehaviour {
     private void Awake() {
-        if (!Garlalor.Utils.Singleton<App>.Instance.SceneManager.BasicSceneLoaded) {
-            Garlalor.Utils.Singleton<App>.Instance.SceneManager.LoadBasicScene();
+        if (!Singleton<App>.Instance.SceneManager.BasicSceneLoaded) {
+            Singleton<App>.Instance.SceneManager.LoadBasicScene();
         }
     }
 }
-public class AppStatistics : Garlalor.ElementModel {
+public class AppStatistics : ElementModel {
 }
-public class BasicComponent : UnityEngine.MonoBehaviour {
+public class BasicComponent : MonoBehaviour {
     private void Start() {
-        UnityEngine.SceneManagement.Scene activeScene = UnityEngine.SceneManagement.SceneManager.GetActiveScene();
-        foreach (UnityEngine.GameObject rootObject in activeScene.GetRootGameObjects()) {
-            UnityEngine.Object.DontDestroyOnLoad(rootObject);
+        Scene activeScene = UnityEngine.SceneManagement.SceneManager.GetActiveScene();
+        foreach (GameObject rootObject in activeScene.GetRootGameObjects()) {
+            DontDestroyOnLoad(rootObject);
         }
-        Garlalor.Utils.Singleton<App>.Instance.SceneManager.BasicSceneLoadComplete();
-        UnityEngine.Object.Destroy(base.gameObject);
+        Singleton<App>.Instance.SceneManager.BasicSceneLoadComplete();
+        Destroy(gameObject);
     }
 }
 public class PlayerDataStorage {
@@ -122,7 +128,7 @@ public class PlayerDataStorage {
         Storage.Instance.SetBool(string.Format("{0}_{1}", levelID, LevelIsPassKey), isPass);
     }
     public static bool GetLevelIsPassKey(int levelID) {
-        return Storage.Instance.GetBool(string.Format("{0}_{1}", levelID, LevelIsPassKey), levelID == 1);
+        return Storage.Instance.GetBool(string.Format("{0}_{1}", levelID, LevelIsPassKey), levelID == FirstLevelID);
     }
     public static void SetExamIsPassKey(int examID, bool isGetFire) {
         Storage.Instance.SetBool(string.Format("{0}_{1}", examID, NumberOfExams), isGetFire);
@@ -144,20 +150,20 @@ public class PlayerDataStorage {
     }
 }
 public class GameConfig : ScriptableSingleton<GameConfig> {
-    [UnityEngine.SerializeField]
+    [SerializeField]
     public int LevelCount = 81;
-    [UnityEngine.SerializeField]
+    [SerializeField]
     public int SlideLimitTime = 10;
 }
 public static class LDebug {
     public static void Log(string debug) {
         if (ScriptableSingleton<LogSwitcher>.Instance.Open) {
-            UnityEngine.Debug.Log("<color=#00FF61FF>DevLog: </color>" + debug);
+            Debug.Log("<color=#00FF61FF>DevLog: </color>" + debug);
         }
     }
 }
 public class LogSwitcher : ScriptableSingleton<LogSwitcher> {
-    [UnityEngine.SerializeField]
+    [SerializeField]
     public bool Open = true;
 }
 public class SceneManager {
@@ -179,20 +185,20 @@ public class SceneManager {
     }
     public void LoadBasicScene() {
         BeforeBasicSceneName = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
-        LoadScene(BasicSceneName, UnityEngine.SceneManagement.LoadSceneMode.Single);
+        LoadScene(BasicSceneName, LoadSceneMode.Single);
     }
     public void BasicSceneLoadComplete() {
         BasicSceneLoaded = true;
         if (string.IsNullOrEmpty(BeforeBasicSceneName)) {
             BeforeBasicSceneName = FirstStartSceneName;
         }
-        LoadScene(BeforeBasicSceneName, UnityEngine.SceneManagement.LoadSceneMode.Additive);
+        LoadScene(BeforeBasicSceneName, LoadSceneMode.Additive);
     }
     public SceneManager(string currentSceneName) {
         CurrentScene = currentSceneName;
         PreviousScene = "";
     }
-    public void LoadScene(string sceneName, UnityEngine.SceneManagement.LoadSceneMode mode = UnityEngine.SceneManagement.LoadSceneMode.Single) {
+    public void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) {
         PreviousScene = CurrentScene;
         CurrentScene = sceneName;
         UnityEngine.SceneManagement.SceneManager.LoadScene(sceneName, mode);
@@ -235,14 +241,14 @@ public class TianTiManager : MonoSingleton<TianTiManager> {
     }
 }
 public class AudioManager : MonoSingleton<AudioManager> {
-    [UnityEngine.SerializeField]
-    private UnityEngine.AudioSource _bgmSource;
-    [UnityEngine.SerializeField]
-    private UnityEngine.AudioSource _soundSource;
-    [UnityEngine.SerializeField]
-    private UnityEngine.AudioSource _loopSoundSource;
-    [UnityEngine.SerializeField]
-    private UnityEngine.AudioClip _originBGMClip;
+    [SerializeField]
+    private AudioSource _bgmSource;
+    [SerializeField]
+    private AudioSource _soundSource;
+    [SerializeField]
+    private AudioSource _loopSoundSource;
+    [SerializeField]
+    private AudioClip _originBGMClip;
     private AudioData _currentAudioData;
     private const string PointSourceID = "PointSource";
     protected override void HandleAwake() {
@@ -254,7 +260,7 @@ public class AudioManager : MonoSingleton<AudioManager> {
     public void ContinueBGM() {
         _bgmSource.Play();
     }
-    public void PlayLoopSound(UnityEngine.AudioClip clip) {
+    public void PlayLoopSound(AudioClip clip) {
         if (IsOpen) {
             _loopSoundSource.clip = clip;
             _loopSoundSource.Play();
@@ -264,27 +270,27 @@ public class AudioManager : MonoSingleton<AudioManager> {
         _loopSoundSource.Stop();
         _loopSoundSource.clip = null;
     }
-    public void PlayPointSound(UnityEngine.AudioClip clip, float time) {
+    public void PlayPointSound(AudioClip clip, float time) {
         if (IsOpen) {
-            UnityEngine.AudioSource pointSource = MonoSingleton<PoolManager>.Instance.CreateObject(PointSourceID, time).GetComponent<UnityEngine.AudioSource>();
+            AudioSource pointSource = MonoSingleton<PoolManager>.Instance.CreateObject(PointSourceID, time).GetComponent<AudioSource>();
             pointSource.clip = clip;
             pointSource.Play();
         }
     }
-    public void PlaySoundEffect(UnityEngine.AudioClip clip) {
+    public void PlaySoundEffect(AudioClip clip) {
         if (IsOpen) {
             if (clip != null) {
                 _soundSource.clip = clip;
                 _soundSource.Play();
                 return;
             }
-            UnityEngine.Debug.LogWarning("clip are null");
+            Debug.LogWarning("clip are null");
         }
     }
     public void PlayOriginBGM() {
         PlayBGM(_originBGMClip, 0.5f, true, false);
     }
-    public void PlayBGM(UnityEngine.AudioClip clip, float volume, bool useFadeOut = false, bool useFadeIn = false) {
+    public void PlayBGM(AudioClip clip, float volume, bool useFadeOut = false, bool useFadeIn = false) {
         if (!IsOpen) {
             return;
         }
@@ -295,7 +301,7 @@ public class AudioManager : MonoSingleton<AudioManager> {
         _currentAudioData.TargetClip = clip;
         _currentAudioData.NeedFadeIn = useFadeIn;
         if (useFadeOut && _bgmSource.isPlaying) {
-            DG.Tweening.TweenSettingsExtensions.OnComplete<DG.Tweening.Tweener>(DG.Tweening.ShortcutExtensions.DOFade(_bgmSource, 0f, _fadeOutDuration), new DG.Tweening.TweenCallback(DoFadeOutComplete));
+            _bgmSource.DOFade(0f, _fadeOutDuration).OnComplete(DoFadeOutComplete);
             return;
         }
         DoFadeOutComplete();
@@ -307,22 +313,22 @@ public class AudioManager : MonoSingleton<AudioManager> {
         _bgmSource.loop = true;
         _bgmSource.Play();
         if (_currentAudioData.NeedFadeIn && _fadeInDuration > float.Epsilon) {
-            DG.Tweening.ShortcutExtensions.DOFade(_bgmSource, _currentAudioData.Volume, _fadeInDuration);
+            _bgmSource.DOFade(_currentAudioData.Volume, _fadeInDuration);
             return;
         }
         _bgmSource.volume = _currentAudioData.Volume;
     }
     public bool IsOpen = true;
-    [UnityEngine.SerializeField]
+    [SerializeField]
     private float _fadeOutDuration = 2f;
-    [UnityEngine.SerializeField]
+    [SerializeField]
     private float _fadeInDuration = 2f;
 }
-public class SceneAudioLooper : UnityEngine.MonoBehaviour {
-    [UnityEngine.SerializeField]
+public class SceneAudioLooper : MonoBehaviour {
+    [SerializeField]
     private bool _useFadeInOut;
-    [UnityEngine.SerializeField]
-    private System.Collections.Generic.List<UnityEngine.AudioClip> _clips;
+    [SerializeField]
+    private List<AudioClip> _clips;
     private float _clipTimer;
     private void Start() {
         StartPlayNext();
@@ -332,23 +338,23 @@ public class SceneAudioLooper : UnityEngine.MonoBehaviour {
         if (_currentIndex >= _clips.Count) {
             _currentIndex = 0;
         }
-        UnityEngine.AudioClip nextClip = _clips[_currentIndex];
+        AudioClip nextClip = _clips[_currentIndex];
         MonoSingleton<AudioManager>.Instance.PlayBGM(nextClip, _volume, _useFadeInOut, _useFadeInOut);
         _clipTimer = nextClip.length;
     }
     private void OnDisable() {
-        if (Garlalor.Utils.Singleton<App>.Instance.SceneManager.BasicSceneLoaded && !MonoSingleton<AudioManager>.IsQuiting) {
+        if (Singleton<App>.Instance.SceneManager.BasicSceneLoaded && !MonoSingleton<AudioManager>.IsQuiting) {
             MonoSingleton<AudioManager>.Instance.StopBGM();
         }
     }
     private void Update() {
         if (_clipTimer > 0f) {
-            _clipTimer -= UnityEngine.Time.deltaTime;
+            _clipTimer -= Time.deltaTime;
             return;
         }
         StartPlayNext();
     }
-    [UnityEngine.SerializeField]
+    [SerializeField]
     private float _volume = 1f;
     private int _currentIndex = -1;
 }
@@ -368,15 +374,15 @@ public class DebugGoldenKey : IDebugPage {
         }
     }
     public void Draw() {
-        if (UnityEngine.GUILayout.Button("Delete all Local data")) {
-            UnityEngine.PlayerPrefs.DeleteAll();
+        if (GUILayout.Button("Delete all Local data")) {
+            PlayerPrefs.DeleteAll();
         }
-        if (UnityEngine.GUILayout.Button("Add coin 100")) {
-            Garlalor.Utils.Singleton<App>.Instance.Model.OwnCoin += 100;
+        if (GUILayout.Button("Add coin 100")) {
+            Singleton<App>.Instance.Model.OwnCoin += 100;
         }
-        if (UnityEngine.GUILayout.Button("Close Debug Console")) {
-            UnityEngine.Object.FindObjectOfType<DebugConsoleControl>().enabled = false;
-            UnityEngine.Object.FindObjectOfType<DebugConsole>().enabled = false;
+        if (GUILayout.Button("Close Debug Console")) {
+            Object.FindObjectOfType<DebugConsoleControl>().enabled = false;
+            Object.FindObjectOfType<DebugConsole>().enabled = false;
         }
     }
 }
@@ -389,41 +395,41 @@ public class DebugLevel : IDebugPage {
         }
     }
     public void Draw() {
-        if (UnityEngine.GUILayout.Button("OpenNextChapter")) {
+        if (GUILayout.Button("OpenNextChapter")) {
             PlayerDataStorage.SetDisplayChapterNumber(PlayerDataStorage.GetDisplayChapterNumber() + 1);
         }
-        if (UnityEngine.GUILayout.Button("OpenNext Level")) {
+        if (GUILayout.Button("OpenNext Level")) {
             for (int levelID = 1; levelID < ScriptableSingleton<GameConfig>.Instance.LevelCount; levelID++) {
                 if (!PlayerDataStorage.GetLevelIsPassKey(levelID)) {
                     PlayerDataStorage.SetLevelIsPassKey(levelID, true);
-                    UnityEngine.Debug.Log("Open " + levelID);
+                    Debug.Log("Open " + levelID);
                     break;
                 }
             }
         }
-        if (UnityEngine.GUILayout.Button("OpenAllLevel")) {
+        if (GUILayout.Button("OpenAllLevel")) {
             for (int levelID = 1; levelID <= ScriptableSingleton<GameConfig>.Instance.LevelCount; levelID++) {
                 PlayerDataStorage.SetLevelIsPassKey(levelID, true);
             }
         }
-        if (UnityEngine.GUILayout.Button("CloseAllLevel")) {
+        if (GUILayout.Button("CloseAllLevel")) {
             for (int levelID = 1; levelID <= ScriptableSingleton<GameConfig>.Instance.LevelCount; levelID++) {
                 PlayerDataStorage.SetLevelIsPassKey(levelID, false);
             }
         }
-        if (UnityEngine.GUILayout.Button("PassTest")) {
+        if (GUILayout.Button("PassTest")) {
             PlayerDataStorage.SetDisplayFireNumber(PlayerDataStorage.GetDisplayFireNumber() + 1);
         }
-        UnityEngine.GUILayout.BeginHorizontal();
-        _currentSelectLevel = UnityEngine.GUILayout.TextField(_currentSelectLevel);
-        if (UnityEngine.GUILayout.Button("EnterSelectLevel") && int.TryParse(_currentSelectLevel, out int levelNumber)) {
-            LevelData levelData = UnityEngine.Resources.Load<LevelData>("LevelDatas/" + levelNumber);
-            Garlalor.Utils.Singleton<App>.Instance.EnterLevel(levelData);
+        GUILayout.BeginHorizontal();
+        _currentSelectLevel = GUILayout.TextField(_currentSelectLevel);
+        if (GUILayout.Button("EnterSelectLevel") && int.TryParse(_currentSelectLevel, out int levelNumber)) {
+            LevelData levelData = Resources.Load<LevelData>("LevelDatas/" + levelNumber);
+            Singleton<App>.Instance.EnterLevel(levelData);
         }
-        UnityEngine.GUILayout.EndHorizontal();
-        UnityEngine.GUILayout.BeginHorizontal();
-        _currentExamLevel = UnityEngine.GUILayout.TextField(_currentExamLevel);
-        if (UnityEngine.GUILayout.Button("SetNumberOfPasses") && int.TryParse(_currentExamLevel, out int passCount)) {
+        GUILayout.EndHorizontal();
+        GUILayout.BeginHorizontal();
+        _currentExamLevel = GUILayout.TextField(_currentExamLevel);
+        if (GUILayout.Button("SetNumberOfPasses") && int.TryParse(_currentExamLevel, out int passCount)) {
             PlayerDataStorage.SetDisplayFireNumber(passCount);
             for (int examID = 0; examID < 27; examID++) {
                 PlayerDataStorage.SetExamIsPassKey(examID, false);
@@ -432,7 +438,7 @@ public class DebugLevel : IDebugPage {
                 PlayerDataStorage.SetExamIsPassKey(examID, true);
             }
         }
-        UnityEngine.GUILayout.EndHorizontal();
+        GUILayout.EndHorizontal();
     }
 }
 public class AppStoreManager : MonoSingleton<AppStoreManager>, UnityEngine.Purchasing.IStoreListener {
@@ -508,25 +514,25 @@ public class AppStoreManager : MonoSingleton<AppStoreManager>, UnityEngine.Purch
     public System.Action<bool> OnPayPullUpWaitingScreen = new System.Action<bool>((bool isOpen) => {
     } );
 }
-public class Home : Garlalor.GenericSceneElement<Home, HomeState> {
+public class Home : GenericSceneElement<Home, HomeState> {
     public HomeModel HomeModel {
         get;
         set;
     }
     protected override void OnInit(object data) {
-        this.HomeModel = new HomeModel();
-        Views.Add(base.GetComponentInChildren<HomeStartUI>(true));
-        Views.Add(base.GetComponentInChildren<LevelSelectUI>(true));
-        Views.Add(base.GetComponentInChildren<ExamViews>(true));
-        Views.Add(base.GetComponentInChildren<ExamJudgmentUI>(true));
-        Views.Add(base.GetComponentInChildren<ExamEndUI>(true));
-        Views.Add(base.GetComponentInChildren<GoBackStartPage>(true));
-        Views.Add(base.GetComponentInChildren<StageClearUI>(true));
-        Views.Add(base.GetComponentInChildren<PriceDisplayPage>(true));
+        HomeModel = new HomeModel();
+        Views.Add(GetComponentInChildren<HomeStartUI>(true));
+        Views.Add(GetComponentInChildren<LevelSelectUI>(true));
+        Views.Add(GetComponentInChildren<ExamViews>(true));
+        Views.Add(GetComponentInChildren<ExamJudgmentUI>(true));
+        Views.Add(GetComponentInChildren<ExamEndUI>(true));
+        Views.Add(GetComponentInChildren<GoBackStartPage>(true));
+        Views.Add(GetComponentInChildren<StageClearUI>(true));
+        Views.Add(GetComponentInChildren<PriceDisplayPage>(true));
         AddState(new HomeStartState(), HomeState.HomeStart);
     }
     private void Start() {
-        if (Garlalor.Utils.Singleton<App>.Instance.SceneManager.BasicSceneLoaded) {
+        if (Singleton<App>.Instance.SceneManager.BasicSceneLoaded) {
             StateModel.CurrentState = HomeState.HomeStart;
         }
     }
