@@ -115,8 +115,8 @@ public class ChapterLevelView : ElementUI<Home>
         var chapterLevels = new List<LevelData>();
         // Chapter index k covers LevelDatas[9k..9k+8], and k runs from 0 to 8 for 81 levels. For
         // example, k = 2 gives levels 19 to 27.
-        var firstLevel = index * 9;
-        for (var i = firstLevel; i < firstLevel + 9; i++)
+        var firstLevel = index * ChapterLevelCount;
+        for (var i = firstLevel; i < firstLevel + ChapterLevelCount; i++)
         {
             var level = _home.HomeModel.LevelDatas[i];
             chapterLevels.Add(level);
@@ -134,8 +134,8 @@ public class ChapterLevelView : ElementUI<Home>
     {
         var examNumber = new List<int>();
         // Chapter k owns exams 3k to 3k+2.
-        var number = index * 3;
-        for (var i = number; i < number + 3; i++)
+        var number = index * ChapterExamCount;
+        for (var i = number; i < number + ChapterExamCount; i++)
         {
             examNumber.Add(i);
         }

@@ -65,11 +65,11 @@ public class ExamViews : ElementUI<Home>
 
     private void DetermineNumberCorrectAnswers()
     {
-        if (_currentNumberAnswer != 3) return;
+        if (_currentNumberAnswer != HowManyTotalQuestions) return;
         
         _examEndUi.Activate();
         
-        if (Context.HomeModel.NumberOfCorrectAnswers == 3 && !PlayerDataStorage.GetExamIsPassKey(Singleton<App>.Instance.Model.CurrentExamLevel))
+        if (Context.HomeModel.NumberOfCorrectAnswers == HowManyTotalQuestions && !PlayerDataStorage.GetExamIsPassKey(Singleton<App>.Instance.Model.CurrentExamLevel))
         {
             _examEndUi.FeedbackExamResults(ExamEndUI.ExamResults.Pass);
             Context.HomeModel.IsFirstPassCurrentExam = true;
@@ -79,13 +79,13 @@ public class ExamViews : ElementUI<Home>
             return;
         }
 
-        if (Context.HomeModel.NumberOfCorrectAnswers == 3 && PlayerDataStorage.GetExamIsPassKey(Singleton<App>.Instance.Model.CurrentExamLevel))
+        if (Context.HomeModel.NumberOfCorrectAnswers == HowManyTotalQuestions && PlayerDataStorage.GetExamIsPassKey(Singleton<App>.Instance.Model.CurrentExamLevel))
         {
             _examEndUi.FeedbackExamResults(ExamEndUI.ExamResults.AlreadyPass);
             return;
         }
 
-        if (Context.HomeModel.NumberOfCorrectAnswers != 3)
+        if (Context.HomeModel.NumberOfCorrectAnswers != HowManyTotalQuestions)
         {
             _examEndUi.FeedbackExamResults(ExamEndUI.ExamResults.Defeat);
             TianTiManager.Instance.OnPassFail(false);

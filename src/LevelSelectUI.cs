@@ -204,7 +204,7 @@ public class LevelSelectUI : ElementUI<Home>
         if (PlayerDataStorage.GetDisplayFireNumber() == PlayerDataStorage.GetDisplayChapterNumber() * 3 + 3 &&
             Context.HomeModel.IsFirstPassCurrentExam && Context.HomeModel.NumberOfCorrectAnswers == 3)
         {
-            if (PlayerDataStorage.GetDisplayChapterNumber() >= 9 - 1) yield break;
+            if (PlayerDataStorage.GetDisplayChapterNumber() >= NumberOfLevelsChapterPrefab - 1) yield break;
             _scroll.horizontal = false;
             PlayEnterNewChapterAnimation();
             yield return new WaitForSeconds(2.0f);
