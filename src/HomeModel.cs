@@ -60,9 +60,7 @@ public class HomeModel
         // missing asset adds a null entry.
         for (var i = 1; i <= TotalNumberOfLevels; i++)
         {
-            LevelData levelData = null;
-            levelData = Resources.Load<LevelData>($"LevelDatas/{i}");
-            LevelDatas.Add(levelData);
+            LevelDatas.Add(Resources.Load<LevelData>($"LevelDatas/{i}"));
         }
 
         // The word table is the shared WordProfileConfig asset.
@@ -99,9 +97,9 @@ public class HomeModel
              i <= Singleton<App>.Instance.Model.CurrentExamLevel * 3 + 2;
              i++)
         {
-            foreach (var chapterString in LevelDatas[i].ContainWordList)
+            foreach (var word in LevelDatas[i].ContainWordList)
             {
-                ExamAllWordDatas.Add(WordProfile.GetWordData(chapterString));
+                ExamAllWordDatas.Add(WordProfile.GetWordData(word));
             }
         }
     }

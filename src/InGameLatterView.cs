@@ -73,7 +73,7 @@ public class InGameLatterView : ElementUI<InGame> {
     /// <summary>
     /// 加载音频
     /// </summary>
-    System.Collections.IEnumerator LoadMusic(string word) {
+    IEnumerator LoadMusic(string word) {
         //给一个下载链接，并且标明下载的是什么格式的文件（ogg,acc,mp3）
         UnityWebRequest request = UnityWebRequestMultimedia.GetAudioClip("http://dict.youdao.com/dictvoice?audio=" + word, AudioType.MPEG);
         yield return request.SendWebRequest();

@@ -147,17 +147,17 @@ public class SexangleShow : MonoBehaviour, IObjectInspectable {
     public void SpawnFire(GameDirection direction) {
         var reversedDirection = PipangleHelper.GetReverse(direction);
         var pipeShow = GetPipShowByDirection(direction);
-        var reServedPipShow = GetPipShowByDirection(reversedDirection);
+        var reversedPipShow = GetPipShowByDirection(reversedDirection);
         pipeShow.SpawnFire();
-        reServedPipShow.SpawnFire();
+        reversedPipShow.SpawnFire();
     }
     public void MakePlaneCrack(GameDirection direction) {
 
         var reversedDirection = PipangleHelper.GetReverse(direction);
         var pipeShow = GetPipShowByDirection(direction);
-        var reServedPipShow = GetPipShowByDirection(reversedDirection);
+        var reversedPipShow = GetPipShowByDirection(reversedDirection);
         pipeShow.MakePlaneCrack();
-        reServedPipShow.MakePlaneCrack();
+        reversedPipShow.MakePlaneCrack();
     }
     
 }

@@ -10,7 +10,7 @@ public class TestEnterGame : MonoBehaviour , IObjectInspectable
     [MakeButton]
     public void EnterGame()
     {
-        var l = Resources.Load<LevelData>("LevelDatas/" + EnterLevelNumber);
-        App.Instance.EnterLevel(l);
+        var levelData = Resources.Load<LevelData>("LevelDatas/" + EnterLevelNumber);
+        App.Instance.EnterLevel(levelData);
     }
 }

@@ -42,9 +42,9 @@ public class TimeLimitPrograss : MonoBehaviour {
     }
 
     private void SetRopeRight(float value) {
-        var value2 = _rope.offsetMax;
-        value2.x = value;
-        _rope.offsetMax = value2;
+        var offsetMax = _rope.offsetMax;
+        offsetMax.x = value;
+        _rope.offsetMax = offsetMax;
     }
     private void SetBurnFirePosition(float percentage) {
         _burnFire.anchoredPosition = new Vector2(2048 * percentage, _burnFire.anchoredPosition.y);
