@@ -1,8 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
+using Prime31.StateKit;
 using UnityEngine;
 
-public class InGameAppleState : Prime31.StateKit.SKState<InGame>
+public class InGameAppleState : SKState<InGame>
 {
     public override void begin()
     {
@@ -29,7 +30,7 @@ public class InGameAppleState : Prime31.StateKit.SKState<InGame>
     }
 }
 
-public class InGameEndState : Prime31.StateKit.SKState<InGame>
+public class InGameEndState : SKState<InGame>
 {
     public override void begin()
     {
@@ -52,7 +53,7 @@ public class InGameEndState : Prime31.StateKit.SKState<InGame>
     }
 }
 
-public class InGameIceCreamState : Prime31.StateKit.SKState<InGame>
+public class InGameIceCreamState : SKState<InGame>
 {
     public override void begin()
     {
@@ -79,7 +80,7 @@ public class InGameIceCreamState : Prime31.StateKit.SKState<InGame>
     }
 }
 
-public class InGameLeafState : Prime31.StateKit.SKState<InGame>
+public class InGameLeafState : SKState<InGame>
 {
     public override void begin()
     {
@@ -107,7 +108,7 @@ public class InGameLeafState : Prime31.StateKit.SKState<InGame>
     }
 }
 
-public class InGamePlayingState : Prime31.StateKit.SKState<InGame>
+public class InGamePlayingState : SKState<InGame>
 {
     public override void begin()
     {
@@ -147,7 +148,7 @@ public class InGamePlayingState : Prime31.StateKit.SKState<InGame>
     }
 }
 
-public class InGameQuitState : Prime31.StateKit.SKState<InGame>
+public class InGameQuitState : SKState<InGame>
 {
     public override void begin()
     {
@@ -162,7 +163,7 @@ public class InGameQuitState : Prime31.StateKit.SKState<InGame>
     }
 }
 
-public class InGameSlideState : Prime31.StateKit.SKState<InGame>
+public class InGameSlideState : SKState<InGame>
 {
     public override void begin()
     {
